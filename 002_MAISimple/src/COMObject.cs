@@ -302,7 +302,7 @@ namespace MAI_Simple
                 //Die benötigten Referenzen erstellen.
                 CommonInternal.LoadMAIv2();
                 //Den CardCounter von einem speziellen Device zurückgeben
-                CommonInternal.GetDevice(CardID).CTChannels[Channel].SetResolution(Resolution);
+                CommonInternal.GetDevice(CardID).CTChannels[Channel].SetResolution((Goldammer.CounterResolution)((int)Resolution));
             }
             catch (Exception ex) { throw ex; }
         }
@@ -380,7 +380,7 @@ namespace MAI_Simple
                 // The measurement list index is translated to its hardware channel number, because
                 // the mode is stored on the hardware channel.
                 uint HardwareChannelIndex = Device.CTChannels.GetMeasurementChannel((uint)MeasurementChannelIndex).HardwareChannelNumber;
-                return Device.CTChannels.GetChannel(HardwareChannelIndex).Mode;
+                return (CounterMode)Device.CTChannels.GetChannel(HardwareChannelIndex).Mode;
             }
             catch (Exception ex) { throw ex; }
         }
@@ -762,7 +762,7 @@ namespace MAI_Simple
                 //Die benötigten Referenzen erstellen.
                 CommonInternal.LoadMAIv2();
                 //Den CardCounter von einem speziellen Device zurückgeben
-                CommonInternal.GetDevice(CardID).SetRunningMode(MasterSlave);
+                CommonInternal.GetDevice(CardID).SetRunningMode((Goldammer.RunningMode)((int)MasterSlave));
             }
             catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
         }
@@ -853,7 +853,7 @@ namespace MAI_Simple
                 //Die benötigten Referenzen erstellen.
                 CommonInternal.LoadMAIv2();
                 //Den CardCounter von einem speziellen Device zurückgeben
-                CommonInternal.GetDevice(CardID).ConfigCard(TriggerExtern, ExternEdge, DifferentialMeasurement);
+                CommonInternal.GetDevice(CardID).ConfigCard((Goldammer.ExternTriggerMode)((int)TriggerExtern), (Goldammer.SignalEdge)((int)ExternEdge), DifferentialMeasurement);
             }
             catch (Exception ex) { throw ex; }
         }
@@ -1680,7 +1680,7 @@ namespace MAI_Simple
                 //Die benötigten Referenzen erstellen.
                 CommonInternal.LoadMAIv2();
                 //Messkanal wird vom ADChanel erstellt.
-                CommonInternal.GetDevice(CardID).GetADChannel((uint)Channel).CreateMeasurementChannel(Oversampling, Gain, Bipolar);
+                CommonInternal.GetDevice(CardID).GetADChannel((uint)Channel).CreateMeasurementChannel((Goldammer.OversamplingMode)((int)Oversampling), (Goldammer.GainFactor)((int)Gain), Bipolar);
             }
             catch (Exception ex) { throw ex; }
         }
