@@ -40,6 +40,8 @@ namespace Goldammer
 
         internal int Index { get; }
 
+        public TTLDigitalType DigitalType { get; private set; }
+
         public IODirection GetChannelDirection() => direction;
 
         public void SetChannelDirection(IODirection direction) => this.direction = direction;
@@ -58,8 +60,9 @@ namespace Goldammer
         public void CreateMeasurementChannel(MeasurementChannelSyncMode mode, TTLDigitalType digitalType)
         {
             MAIChannelsTTL list = device.TTLChannels;
+            DigitalType = digitalType;
             SampleClock clock = mode == MeasurementChannelSyncMode.ADSynchronous ? device.ADChannels.Clock : list.Clock;
-            list.Measurements.Add(new MAIMeasurementChannelTTL(list.Lines, digitalType, clock));
+            list.Measurements.Add(new MAIMeasurementChannelTTL(list.Lines, clock));
         }
     }
 
@@ -68,12 +71,7 @@ namespace Goldammer
         private readonly Timeline lines;
         private readonly SampleClock clock;
 
-        internal MAIMeasurementChannelTTL(Timeline lines, TTLDigitalType digitalType, SampleClock clock)
-        {
-            (this.lines, DigitalType, this.clock) = (lines, digitalType, clock);
-        }
-
-        public TTLDigitalType DigitalType { get; }
+        internal MAIMeasurementChannelTTL(Timeline lines, SampleClock clock) => (this.lines, this.clock) = (lines, clock);
 
         internal uint[] ReadData(uint count) => clock.Read(this, count, t => (uint)lines.At(clock.StartTime + t));
     }

@@ -131,8 +131,9 @@ namespace Tests
         {
             Loopback(0);
             Com.DA_WriteChannelVoltage(0, 0, 1.25);
-            Com.AD_AddChannelToList(0, 0, C.OversamplingMode.Disabled, C.GainFactor.x2, true);
+            Com.AD_AddChannelToList(0, 0, C.OversamplingMode.x16, C.GainFactor.x2, true);
             Assert.Equal(1, Com.AD_GetChannelListSize(0));
+            Assert.Equal(OversamplingMode.x16, Card(0).ADChannels.GetMeasurementChannel(0).Oversampling);
             Com.AD_SetFrequency(0, 2000);
             Assert.Equal(2000, Com.AD_GetFrequency(0));
             Com.AD_StartMeasure(0);
@@ -358,8 +359,9 @@ namespace Tests
             Com.Device_ClearAllChannelLists(0);
             Com.TTL_SetChannelDirection(0, 9, C.IODirection.Output);
             Com.TTL_WriteBit(0, 9, C.IOBitState.High);
-            Com.TTL_AddChannelToList(0, 0, false, C.TTLDigitalType.Word);
+            Com.TTL_AddChannelToList(0, 0, false, C.TTLDigitalType.Byte);
             Assert.Equal(1, Com.TTL_GetChannelListSize(0));
+            Assert.Equal(TTLDigitalType.Byte, Card(0).GetTTLChannel(0).DigitalType);
             Com.TTL_SetFrequency(0, 2000);
             Assert.Equal(2000, Com.TTL_GetFrequency(0));
             Com.Device_StartMeasure(0);
