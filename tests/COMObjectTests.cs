@@ -198,6 +198,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Job09_Rule_CountersAloneAreReadOnTheADClock()
+        {
+            Loopback(0);
+            Com.PWM_PreparePWMOutput(0, 1, 250, 50);
+            Com.PWM_Enable(0);
+            Com.CT_FrequencyCounter(0, 1, C.SignalEdge.Rising, C.FrequencyCTResolution._1Hz, true);
+            double[,] ad = null;
+            int[,] ct = null;
+            int[] ttl = null;
+            Com.AD_PerformMeasurement(0, 300, ref ad, ref ct, ref ttl);
+            Assert.Null(ad);
+            Assert.Equal(250, ct[0, 299]);
+        }
+
+        [Fact]
         public void Job09_Rule_WithNoActiveChannelTheArraysStayAsPassed()
         {
             Com.Device_ClearAllChannelLists(1);
