@@ -51,7 +51,7 @@ namespace DynamicAssemblyPath
         }
         if (Is64BitProcess())
         {
-            myAssembly = Assembly.LoadFrom(m_64BitAssemblies[assemblyName]);
+          myAssembly = Assembly.LoadFrom(m_64BitAssemblies[assemblyName]);
         }
         else
         {

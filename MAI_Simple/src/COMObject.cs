@@ -504,7 +504,6 @@ namespace MAI_Simple
                 bool LocalForceSyncToAD = CommonInternal.GetDevice(CardID).IsUSBBasicDevice; //Für Basic-USB wird die AD-Synchronität erzwungen.
                 Goldammer.MAIChannelCT CTChannel = CommonInternal.GetDevice(CardID).CTChannels[Channel];
                 Goldammer.SignalEdge Eg = (Goldammer.SignalEdge)((int)Edge);
-                bool bSoftwareReset = SoftwareReset;
                 // The reset mode and reset edge are mapped by their integer values to the library
                 // enums.
                 Goldammer.HWResetMode hwResetMode = (Goldammer.HWResetMode)((int)HWResetMode);
@@ -514,7 +513,7 @@ namespace MAI_Simple
                 Goldammer.InterpolationMode Interp = (Goldammer.InterpolationMode)InterpolationMode;
 
                 //für den Inkremental-Counter eigene Methode aufrufen
-                CTChannel.CreateIncrementalCounter(Eg, bSoftwareReset, hwResetMode, hwIncResetEdge, Interp, SyncToAD || LocalForceSyncToAD);
+                CTChannel.CreateIncrementalCounter(Eg, SoftwareReset, hwResetMode, hwIncResetEdge, Interp, SyncToAD || LocalForceSyncToAD);
 
             }
             catch (Exception ex) { throw ex; }
@@ -712,7 +711,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).ClearAllChannelLists();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -729,7 +728,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).StartMeasure();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -746,7 +745,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).StopMeasure();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -764,7 +763,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).SetRunningMode((Goldammer.RunningMode)((int)MasterSlave));
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -782,7 +781,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).SetStreamingMode(StreamingModeON);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -800,7 +799,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).PrivateFlashDataRead(ref FlashDataContent);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -818,7 +817,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).PrivateFlashDataWrite(FlashDataContent);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -835,7 +834,7 @@ namespace MAI_Simple
                 //Den CardCounter von einem speziellen Device zurückgeben
                 CommonInternal.GetDevice(CardID).PrivateFlashDataClear();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -959,7 +958,7 @@ namespace MAI_Simple
 
                 #endregion
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
 
         }
 
@@ -978,7 +977,7 @@ namespace MAI_Simple
                 //Den Index an der Stelle in der Serienliste zurückgeben von dem Device mit der gesuchten Serial
                 return Goldammer.MAI.GetIndexOfDevice(SerialNumber);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -997,7 +996,7 @@ namespace MAI_Simple
                 Goldammer.DeviceInfo Info = CommonInternal.GetDevice(CardID).Info;
                 return Info.SerialNumber;
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1016,7 +1015,7 @@ namespace MAI_Simple
                 Goldammer.DeviceInfo Info = CommonInternal.GetDevice(CardID).Info;
                 return Info.CardName;
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1034,7 +1033,7 @@ namespace MAI_Simple
                 //Ausgabe der aktuelle MAI-Lib Version zurück.
                 return Goldammer.MAI.MAILibVersion;
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1052,7 +1051,7 @@ namespace MAI_Simple
                 //Ausgabe der verfügbare Driver-Version zurück.
                 return CommonInternal.GetDevice(CardID).GetWDMDriverVersion();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1073,7 +1072,7 @@ namespace MAI_Simple
                 MeasurementProcessorVersion = Info.MeasureProcessorVersion;
                 Controller = Info.ControllerVersion;
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1094,7 +1093,7 @@ namespace MAI_Simple
                 // -1 is the value for no device found, the same as the serial lookup uses.
                 return -1;
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
 
         }
 
@@ -1121,7 +1120,7 @@ namespace MAI_Simple
 
                 SoftwareExtension = (int)CommonInternal.GetDevice(CardID).GetSoftwareExtensions();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1138,7 +1137,7 @@ namespace MAI_Simple
                 //Ausgabe der Seriennummern als String-Array zurück.
                 return Goldammer.MAI.GetSerialNumbersOfAllInstalledDevices().ToArray();
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1156,7 +1155,7 @@ namespace MAI_Simple
                 //Ausgabe ob USB High Speed möglich ist.
                 return CommonInternal.GetDevice(CardID).IsHighSpeedUSB;
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name;  throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
 
@@ -1176,7 +1175,7 @@ namespace MAI_Simple
                 //Hochpassfilter des angegebenen Kanals setzen
                 CommonInternal.GetDevice(CardID).ADChannels[AudioChannelIndex].SetAudioHighPassFilter(HPFilterIsOn);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1195,7 +1194,7 @@ namespace MAI_Simple
                 //Filter-Typ des angegebenen Controllers setzen
                 CommonInternal.GetDevice(CardID).ADChannels.SetDFFilterResponse((uint)AudioControllerIndex, (Goldammer.DFFilterResponse)FilterResponseType);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1213,7 +1212,7 @@ namespace MAI_Simple
                 //Loopback-Modus setzen
                 CommonInternal.GetDevice(CardID).DAChannels.SetADLoopBackMode(LoopbackModeIsOn);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         // -------------------------------------------------------------------------------------------
@@ -1231,7 +1230,7 @@ namespace MAI_Simple
                 //Monaural-Modus setzen
                 CommonInternal.GetDevice(CardID).DAChannels.SetMonauralAudio(MonauralModeIsOn);
             }
-            catch (Exception ex) { string MethodName = System.Reflection.MethodBase.GetCurrentMethod().Name; throw ex; }
+            catch (Exception ex) { throw ex; }
         }
 
         #endregion
@@ -1915,7 +1914,7 @@ namespace MAI_Simple
                         UInt32 valuesToRead = Device.ADChannels.GetNumberOfValues();
                         if (valuesToRead >= 1)
                         {
-                            int ADChannelCount = 0;
+                            int RowIndex = 0;
                             // The clamped count is used only for copying; reading still uses the
                             // full available count.
                             UInt32 valuesToCopy = valuesToRead;
@@ -1938,11 +1937,11 @@ namespace MAI_Simple
                                     // For example, with NumberOfValues 1000, row 2 and 250 values
                                     // already captured, the copy starts at element 2250, which is
                                     // byte 18000.
-                                    System.Buffer.BlockCopy(dataAD, 0, ADValues, 8 * ((ADChannelCount * NumberOfValues) + valuesCaptured), (int)valuesToCopy * 8);
+                                    System.Buffer.BlockCopy(dataAD, 0, ADValues, sizeof(double) * ((RowIndex * NumberOfValues) + valuesCaptured), (int)valuesToCopy * sizeof(double));
                                 }
-                                ADChannelCount += 1;
+                                RowIndex += 1;
                             }
-                            ADChannelCount = 0;
+                            RowIndex = 0;
                             foreach (Goldammer.MAIMeasurementChannelCT ctc in ActiveCTMeasurementChannels)
                             {
                                 uint[] dataCT = ctc.ReadData(valuesToRead);
@@ -1952,19 +1951,19 @@ namespace MAI_Simple
                                     // is the position within ActiveCTMeasurementChannels, so only
                                     // AD-synchronous channels take up rows. The uint bits land
                                     // unchanged in the int array.
-                                    System.Buffer.BlockCopy(dataCT, 0, CTValues, 4 * ((ADChannelCount * NumberOfValues) + valuesCaptured), (int)valuesToCopy * 4);
+                                    System.Buffer.BlockCopy(dataCT, 0, CTValues, sizeof(uint) * ((RowIndex * NumberOfValues) + valuesCaptured), (int)valuesToCopy * sizeof(uint));
                                 }
-                                ADChannelCount += 1;
+                                RowIndex += 1;
                             }
 
                             if (bTTLMeasurementChannelActive)
                             {
-                                uint[] tmp = Device.TTLChannels.ReadData(valuesToRead);
-                                if (tmp != null)
+                                uint[] dataTTL = Device.TTLChannels.ReadData(valuesToRead);
+                                if (dataTTL != null)
                                 {
                                     // TTL data has a single row, so the offset is just 4 bytes
                                     // times valuesCaptured.
-                                    System.Buffer.BlockCopy(tmp, 0, TTLValues, 4 * valuesCaptured, (int)valuesToCopy * 4);
+                                    System.Buffer.BlockCopy(dataTTL, 0, TTLValues, sizeof(uint) * valuesCaptured, (int)valuesToCopy * sizeof(uint));
                                 }
                             }
                             // This adds the full count read, not the clamped copy count. On the
