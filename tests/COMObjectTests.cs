@@ -29,7 +29,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job01_FindsTheCards()
+        public void FindsTheCards()
         {
             Assert.Equal(0, Com.Device_GetFirstDevice());
             Assert.Equal(new[] { "SIM-0001", "SIM-0002" }, Com.Device_GetInstalledDevicesSerialNumbers());
@@ -38,7 +38,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job02_CardIdentityAndCapabilities()
+        public void CardIdentityAndCapabilities()
         {
             Assert.Equal("SIM-0002", Com.Device_GetSerialNumber(1));
             Assert.Equal("Simulated USB basic card", Com.Device_GetCardName(1));
@@ -60,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job03_CardSetup()
+        public void CardSetup()
         {
             Com.Device_ConfigCard(0, C.ExternTriggerMode.Clock, C.SignalEdge.Falling, true);
             Com.Device_SetRunningMode(0, C.RunningMode.Slave);
@@ -80,7 +80,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job04_WholeCardMeasurementStartsAndStopsEveryClock()
+        public void WholeCardMeasurementStartsAndStopsEveryClock()
         {
             Com.Device_ClearAllChannelLists(0);
             Com.Device_StartMeasure(0);
@@ -93,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job05_PrivateFlash()
+        public void PrivateFlash()
         {
             Com.Device_PrivateFlashDataWrite(1, new byte[] { 7, 8, 9 });
             byte[] content = null;
@@ -106,7 +106,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job06_AudioAndLoopTestSettings()
+        public void AudioAndLoopTestSettings()
         {
             Com.Device_Audio_ADToggleHPFilter(0, 2, true);
             Com.Device_Audio_ADToggleHPFilterResponse(0, 1, C.DFFilterResponse.LowGroupDelay);
@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job07_SingleADReadsSeeTheDAVoltage()
+        public void SingleADReadsSeeTheDAVoltage()
         {
             Loopback(0);
             Com.DA_WriteChannelVoltage(0, 1, 2.5);
@@ -127,7 +127,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job08_ADChannelListAndStream()
+        public void ADChannelListAndStream()
         {
             Loopback(0);
             Com.DA_WriteChannelVoltage(0, 0, 1.25);
@@ -156,7 +156,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_PerformMeasurementFillsEveryRow()
+        public void PerformMeasurementFillsEveryRow()
         {
             Loopback(0);
             Com.DA_WriteChannelVoltage(0, 0, -3);
@@ -177,7 +177,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_Rules_RowsOnlyForSynchronousCountersInListOrder_CopyStopsAtNumberOfValues()
+        public void PerformMeasurement_RowsOnlyForSynchronousCountersInListOrder_CopyStopsAtNumberOfValues()
         {
             Loopback(0);
             Com.DA_WriteChannelVoltage(0, 1, 4);
@@ -198,7 +198,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_Rule_CountersAloneAreReadOnTheADClock()
+        public void PerformMeasurement_CountersAloneAreReadOnTheADClock()
         {
             Loopback(0);
             Com.PWM_PreparePWMOutput(0, 1, 250, 50);
@@ -213,7 +213,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_Rule_WithNoActiveChannelTheArraysStayAsPassed()
+        public void PerformMeasurement_WithNoActiveChannelTheArraysStayAsPassed()
         {
             Com.Device_ClearAllChannelLists(1);
             double[,] ad = new double[1, 1];
@@ -228,7 +228,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_SpectrumOfTheStream()
+        public void SpectrumOfTheStream()
         {
             Loopback(0);
             Com.DA_WriteChannelVoltage(0, 0, 1);
@@ -245,7 +245,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_IEPE()
+        public void IEPE()
         {
             Com.AD_SetIEPE(1, 3, C.IEPEMode.AC_SE_IEPE_on, true);
             Assert.Equal((IEPEMode.AC_SE_IEPE_on, true), (Card(1).ADChannels[3].IEPEMode, Card(1).ADChannels[3].IEPE20dBGain));
@@ -254,7 +254,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_SingleDAOutput()
+        public void SingleDAOutput()
         {
             Loopback(0);
             Com.DA_WriteChannelRaw(0, 2, -16384);
@@ -264,7 +264,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_DAStream()
+        public void DAStream()
         {
             Loopback(0);
             Com.DA_AddChannelToList(0, 3);
@@ -286,7 +286,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job14_CounterSetup_ModeComesFromTheEntrysHardwareChannel()
+        public void CounterSetup_ModeComesFromTheEntrysHardwareChannel()
         {
             Com.Device_ClearAllChannelLists(0);
             Com.CT_PeriodCounter(0, 2, C.SignalEdge.Rising, false, C.CounterResolution.Default100ns);
@@ -307,7 +307,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_CounterMeasurement()
+        public void CounterMeasurement()
         {
             Com.Device_ClearAllChannelLists(0);
             Com.PWM_PreparePWMOutput(0, 1, 1234, 25);
@@ -329,7 +329,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job16_PWMAndFMOutputSeenByTheCounter()
+        public void PWMAndFMOutputSeenByTheCounter()
         {
             Com.Device_ClearAllChannelLists(0);
             Com.PWM_PreparePWMOutput(0, 2, 1000, 25);
@@ -346,7 +346,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job17_SSI()
+        public void SSI()
         {
             Com.SSI_Config(0, true, C.SignalEdge.Falling, C.SSIMode.Active, 250000, C.SignalEdge.Rising);
             Com.SSI_SetBitWidth(0, 25);
@@ -355,7 +355,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job18_SingleTTLLinesAndPorts()
+        public void SingleTTLLinesAndPorts()
         {
             Com.TTL_SetChannelDirection(1, 3, C.IODirection.Output);
             Com.TTL_SetChannelDirection(1, 4, C.IODirection.Input);
@@ -369,7 +369,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job19_TTLStream()
+        public void TTLStream()
         {
             Com.Device_ClearAllChannelLists(0);
             Com.TTL_SetChannelDirection(0, 9, C.IODirection.Output);
@@ -394,7 +394,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Rule_CounterAndTTLReads_LargeValuesComeBackNegative_NullStaysNull()
+        public void CounterAndTTLReads_LargeValuesComeBackNegative_NullStaysNull()
         {
             Com.Device_ClearAllChannelLists(0);
             Com.PWM_Disable(0);
@@ -413,7 +413,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Rule_USBBasicCardMakesEveryCounterADSynchronous()
+        public void USBBasicCardMakesEveryCounterADSynchronous()
         {
             foreach (int card in new[] { 0, 1 })
             {

@@ -20,7 +20,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job20_ResolvesANameFromItsRegisteredPath()
+        public void ResolvesANameFromItsRegisteredPath()
         {
             string path = BuildAssembly("DapSinglePath");
             Set("DapSinglePath", path);
@@ -28,7 +28,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job21_ResolvesThePathForThisProcessWidth_FirstRegistrationWins()
+        public void ResolvesThePathForThisProcessWidth_FirstRegistrationWins()
         {
             string path = BuildAssembly("DapByWidth");
             Set("DapByWidth", "/missing/32bit/DapByWidth.dll", path);
@@ -37,7 +37,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job22_ClearUnhooks_ALaterSetHooksAgain()
+        public void ClearUnhooks_ALaterSetHooksAgain()
         {
             string path = BuildAssembly("DapCleared");
             Set("DapCleared", path);
@@ -48,7 +48,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Rule_UnregisteredNameOrUnloadablePathResolvesToNull()
+        public void UnregisteredNameOrUnloadablePathResolvesToNull()
         {
             Set("DapBadPath", BuildAssembly("DapBadPath"), "/missing/64bit/DapBadPath.dll");
             Assert.Throws<FileNotFoundException>(() => Assembly.Load("DapBadPath"));
